@@ -2,6 +2,7 @@ using System;
 using AlneNex.Windows.Forms.Mobile;
 using System.ComponentModel;
 using System.Windows.Forms;
+using AutoCompleteMode = AlneNex.Windows.Forms.Mobile.AutoCompleteMode;
 
 namespace AlneNex.RateThings
 {

@@ -59,8 +59,7 @@ namespace AlneNex.RateThings
          ApplicationForm mainForm = new ApplicationForm();
          mainForm.Icon = Resources.RateThingsIcon;
          mainForm.Text = "RateThings";
-         // The value is taken as ARGB with a zero alpha byte.
-         mainForm.BackColor = Color.FromArgb(0x1122);
+         mainForm.BackColor = Color.FromArgb(0, 0x11, 0x22);
          mainForm.ForeColor = Color.White;
           mainForm.MinimizeBox = true;
 
@@ -116,7 +115,7 @@ namespace AlneNex.RateThings
                templatedList.FocusedTemplate = ImageCache.FocusedBubble;
                templatedList.PressedTemplate = ImageCache.PressedBubble;
                templatedList.SelectedTemplate = ImageCache.SelectedBubble;
-               templatedList.ScrollBarColor = Color.FromArgb(0x4466);
+               templatedList.ScrollBarColor = Color.FromArgb(0, 0x44, 0x66);
                templatedList.ScrollThumbPattern = ImageCache.ScrollThumb;
                templatedList.ScrollBarWidth = Settings.BaseHeight / 2;
                // Fuchsia pixels in the bubble and button images are drawn transparent.
