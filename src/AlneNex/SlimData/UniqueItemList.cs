@@ -10,11 +10,11 @@ namespace AlneNex.SlimData
 	public class UniqueItemList<T> : List<T> where T : UniqueItem, new()
 	{
 		/// <summary>
-		/// The element holding the items, such as "Things" for <see cref="UniqueItemList{Thing}"/>.
+		/// The element holding the items, such as "ThingList" for <see cref="UniqueItemList{Thing}"/>.
 		/// </summary>
 		public string NodeName
 		{
-			get { return typeof(T).Name + "s"; }
+			get { return typeof(T).Name + "List"; }
 		}
 
 		/// <summary>

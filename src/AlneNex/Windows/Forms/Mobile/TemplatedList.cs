@@ -138,7 +138,7 @@ namespace AlneNex.Windows.Forms.Mobile
 			{
 				using (Graphics g = CreateGraphics())
 				{
-					Layout(g);
+					ArrangeItems(g);
 				}
 			}
 			return m_itemBounds[index];
@@ -157,7 +157,7 @@ namespace AlneNex.Windows.Forms.Mobile
 		/// <summary>
 		/// Places the items in rows of <see cref="Columns"/>, each row as high as its highest item.
 		/// </summary>
-		private void Layout(Graphics g)
+		private void ArrangeItems(Graphics g)
 		{
 			int columnWidth = (ClientSize.Width - (ShowScrollbar ? ScrollBarWidth : 0)) / m_columns;
 			int contentWidth = columnWidth - TemplateLeftMargin - TemplateRightMargin;
@@ -221,7 +221,7 @@ namespace AlneNex.Windows.Forms.Mobile
 		{
 			Graphics g = e.Graphics;
 			if (BackgroundTemplate != null) g.DrawImage(BackgroundTemplate, ClientRectangle);
-			if (!m_layoutValid) Layout(g);
+			if (!m_layoutValid) ArrangeItems(g);
 
 			for (int i = 0; i < m_items.Count; i++)
 			{
