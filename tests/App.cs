@@ -39,16 +39,16 @@ public class App : MarshalByRefObject
 	}
 
 	/// <summary>
-	/// Starts the program on the folder, hands it to the scenario (a static method) and ends it
-	/// with Exit when the scenario has not.
+	/// Starts the program on the folder, hands it to the scenario, which captures nothing but may
+	/// read the arguments, and closes the program when the scenario has not.
 	/// </summary>
-	public static void Run(string configHome, Action<App> scenario)
+	public static void Run(string configHome, Action<App> scenario, params string[] arguments)
 	{
 		AppDomain domain = AppDomain.CreateDomain("RateThings", null, AppDomain.CurrentDomain.SetupInformation);
 		try
 		{
 			string failure = ((App)domain.CreateInstanceAndUnwrap(typeof(App).Assembly.FullName, typeof(App).FullName))
-				.Start(configHome, scenario);
+				.Start(configHome, scenario, arguments);
 			if (failure != null) throw new Exception(failure);
 		}
 		finally
@@ -57,10 +57,13 @@ public class App : MarshalByRefObject
 		}
 	}
 
-	string Start(string configHome, Action<App> scenario)
+	public string[] Arguments { get; private set; }
+
+	string Start(string configHome, Action<App> scenario, string[] arguments)
 	{
 		try
 		{
+			Arguments = arguments;
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
 			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
 			Thread thread = m_thread = new Thread(() =>
