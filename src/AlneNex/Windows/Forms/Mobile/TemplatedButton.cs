@@ -34,6 +34,21 @@ namespace AlneNex.Windows.Forms.Mobile
 		public Color TransparencyKey { get; set; }
 
 		/// <summary>
+		/// The focus changes the template, so it redraws the control.
+		/// </summary>
+		protected override void OnGotFocus(EventArgs e)
+		{
+			Invalidate();
+			base.OnGotFocus(e);
+		}
+
+		protected override void OnLostFocus(EventArgs e)
+		{
+			Invalidate();
+			base.OnLostFocus(e);
+		}
+
+		/// <summary>
 		/// The part of the rectangle inside the template margins.
 		/// </summary>
 		protected Rectangle GetContentBounds(Rectangle bounds)
@@ -152,18 +167,6 @@ namespace AlneNex.Windows.Forms.Mobile
 				e.Handled = true;
 			}
 			base.OnKeyDown(e);
-		}
-
-		protected override void OnGotFocus(EventArgs e)
-		{
-			Invalidate();
-			base.OnGotFocus(e);
-		}
-
-		protected override void OnLostFocus(EventArgs e)
-		{
-			Invalidate();
-			base.OnLostFocus(e);
 		}
 	}
 }

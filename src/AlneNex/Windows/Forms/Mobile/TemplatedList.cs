@@ -270,18 +270,6 @@ namespace AlneNex.Windows.Forms.Mobile
 			base.OnResize(e);
 		}
 
-		protected override void OnGotFocus(EventArgs e)
-		{
-			Invalidate();
-			base.OnGotFocus(e);
-		}
-
-		protected override void OnLostFocus(EventArgs e)
-		{
-			Invalidate();
-			base.OnLostFocus(e);
-		}
-
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
