@@ -87,8 +87,8 @@ namespace AlneNex.RateThings
             catch
             {
             }
-            // Returns false whether or not loading succeeded.
-            return false;
+            // Reports true, like Category, so the collection is kept whatever was read.
+            return true;
         }
 
         protected override void Save( XmlWriter writer )

@@ -49,8 +49,8 @@ namespace AlneNex.RateThings
             {
 
             }
-            // Always reports false, unlike Category, whatever was read.
-            return false;
+            // Always reports true, like Category, whatever was read.
+            return true;
         }
 
         protected override void Save(XmlWriter writer)

@@ -110,15 +110,15 @@ namespace AlneNex.RateThings
                 thing.Category.Things.Remove(thing);
         }
 
-        public void Save(string filename)
+        public bool Save(string filename)
         {
-            // Any failure here, including a bad path or write error, is swallowed, so callers
-            // cannot tell whether saving worked.
+            // Any failure here, including a bad path or write error, returns false.
             try
             {
-                // Creates a missing folder first; XmlWriter.Create does not create directories.
+                // Creates a missing folder first; XmlWriter.Create does not create directories. A
+                // bare file name is written to the current folder.
                 var dir = Path.GetDirectoryName(filename);
-                if (!Directory.Exists(dir))
+                if (dir.Length > 0 && !Directory.Exists(dir))
                     Directory.CreateDirectory(dir);
 
                 var settings = new XmlWriterSettings();
@@ -137,8 +137,11 @@ namespace AlneNex.RateThings
 
                     writer.WriteEndElement();
                 }
+
+                return true;
             }
             catch { }
+            return false;
         }
 
         void UpdateHints()

@@ -526,8 +526,8 @@ namespace AlneNex.RateThings
          }
       }
       /// <summary>
-      /// Runs each time the screen is shown, so UpdateExtraFields(true) rebuilds from the Thing;
-      /// the first build finds the list empty.
+      /// Runs once, when the screen is first shown, so UpdateExtraFields(true) builds from the
+      /// Thing and finds the list empty.
       /// </summary>
       public void Showing()
       {

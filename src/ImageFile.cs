@@ -61,6 +61,7 @@ namespace AlneNex.RateThings
 		{
 			try
 			{
+				m_cachedImages.Clear();
 				if (File.Exists(ImageFilename))
 				{
 					File.Delete(ImageFilename);
@@ -112,8 +113,8 @@ namespace AlneNex.RateThings
 				if (!m_cachedImages.TryGetValue(maxSize, out image))
 				{
 					image = Tools.ResizeImage(new Bitmap(ImageFilename), maxSize, true);
-					// Cached images are keyed by the exact requested size and stay in memory for
-					// the life of this object. Callers receive the shared instance, not a copy.
+					// Cached images are keyed by the exact requested size and stay in memory until
+					// the file is saved or deleted. Callers receive the shared instance, not a copy.
 					m_cachedImages.Add(maxSize, image);
 				}
 
@@ -148,6 +149,7 @@ namespace AlneNex.RateThings
 				image = Tools.ResizeImage(image, maxSize, true);
 
 				image.Save(ImageFilename, ImageFormat.Png);
+				m_cachedImages.Clear();
 				// The stored size is the size after resizing, not the size of the input image.
 				m_size = image.Size;
 			}

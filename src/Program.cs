@@ -75,8 +75,10 @@ namespace AlneNex.RateThings
          Application.Run(mainForm);
 
          // Save the database on exit
-         mg_database.Save(databaseFilePath);
-         mg_settings.Save(settingsFilePath);
+         if (!mg_database.Save(databaseFilePath))
+            MessageBox.Show("An unexpected error occurred saving your things.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+         if (!mg_settings.Save(settingsFilePath))
+            MessageBox.Show("An unexpected error occurred saving your settings.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
       }
 
       private static void MainForm_HidingScreen(object sender, ScreenChangeEventArgs args)

@@ -503,12 +503,14 @@ namespace AlneNex.RateThings
                         Program.Settings.ActiveCategory = editThingScreen.Thing.Category;
 
                     // If the saved thing would be hidden by the current text or verdict, both
-                    // filters are reset so it shows and can be focused.
-                    if ( !VerdictWithSearchFilter( editThingScreen.Thing ) )
+                    // filters are reset so it shows and can be focused. Text below the minimum
+                    // length hides nothing.
+                    if ( !( searchTextBox.Text.Length < Program.Settings.MinimumSearchLength ? VerdictFilter( editThingScreen.Thing ) : VerdictWithSearchFilter( editThingScreen.Thing ) ) )
                     {
                         searchTextBox.Text = string.Empty;
                         m_verdict = Verdict.Unknown;
                         m_special = false;
+                        UpdateVerdict();
                     }
 
                     UpdateInfo( editThingScreen.Thing );

@@ -182,14 +182,14 @@ namespace AlneNex.RateThings
 			return false;
 		}
 
-		public void Save(string filename)
+		public bool Save(string filename)
 		{
 			try
 			{
 				// make sure the folder exists
 				string folder = Path.GetDirectoryName(filename);
-				// XmlWriter.Create fails if the folder does not exist.
-				if (!Directory.Exists(folder))
+				// XmlWriter.Create fails if the folder does not exist; a bare file name needs none.
+				if (folder.Length > 0 && !Directory.Exists(folder))
 				{
 					Directory.CreateDirectory(folder);
 				}
@@ -226,8 +226,10 @@ namespace AlneNex.RateThings
 
 					w.WriteEndElement();
 				}
+				return true;
 			}
 			catch { }
+			return false;
 		}
 		#endregion
 

@@ -276,8 +276,8 @@ namespace AlneNex.RateThings
                             {
                                 // Saved resized image to store on the phone
                                 ImageFile imageFile = new ImageFile();
-                                // The image is disposed only after a successful save; if SaveImage
-                                // throws, it is not disposed.
+                                // The image is disposed after the save, or in the catch below if
+                                // SaveImage throws.
                                 imageFile.SaveImage(image);
 
                                 image.Dispose();
@@ -322,6 +322,7 @@ namespace AlneNex.RateThings
                             }
                             catch (Exception)
                             {
+                                image.Dispose();
                                 MessageBox.Show("An unexpected error occurred saving your image.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                             }
                         }
@@ -547,7 +548,7 @@ namespace AlneNex.RateThings
         /// <summary>
         /// On OK, the marked files are erased and the thing's image list is rebuilt in the order
         /// shown on screen, skipping the add entry. On Cancel nothing is written, and files added
-        /// during this visit stay on storage.
+        /// during this visit are erased.
         /// </summary>
         public bool Hiding(DialogResult result)
         {
@@ -570,6 +571,14 @@ namespace AlneNex.RateThings
                     {
                         this.Thing.Images.Add(imageFileView.ImageFile);
                     }
+                }
+            }
+            else
+            {
+                // Delete all added images
+                foreach (ImageFile imageFile in m_addedImages)
+                {
+                    imageFile.SaveImage(null);
                 }
             }
 

@@ -15,8 +15,8 @@ using Xunit;
 
 /// <summary>
 /// Runs the program as a user starts it: Program.Main on its own thread, with XDG_CONFIG_HOME at
-/// the test's folder. Each run has an application domain of its own, since UniqueItem Guids are
-/// process-wide and a second load of the same file would drop its items.
+/// the test's folder. Each run has an application domain of its own, so each starts with the
+/// program's static state fresh, as a user's start does.
 /// </summary>
 public class App : MarshalByRefObject
 {

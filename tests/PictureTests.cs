@@ -13,12 +13,12 @@ using Xunit;
 /// </summary>
 public class PictureTests
 {
-	static string Picture(string name, int width, int height, ImageFormat format, bool old)
+	static string Picture(string name, int width, int height, ImageFormat format, bool old, Color color)
 	{
 		string file = Path.Combine(App.NewFolder(), name);
 		using (Bitmap bitmap = new Bitmap(width, height))
 		{
-			using (Graphics g = Graphics.FromImage(bitmap)) g.Clear(Color.Teal);
+			using (Graphics g = Graphics.FromImage(bitmap)) g.Clear(color);
 			bitmap.Save(file, format);
 		}
 		if (old) File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
@@ -58,18 +58,32 @@ public class PictureTests
 		return app.Items(list).OfType<ImageFileView>().ToArray();
 	}
 
+	/// <summary>
+	/// The middle of the thumbnail that the search list draws for Merlot.
+	/// </summary>
+	static int Thumbnail(App app)
+	{
+		return app.Ui(() =>
+		{
+			Flows.ThingList(app).Refresh();
+			Bitmap image = (Bitmap)App.Get<Image>(Flows.Thing(app, "Merlot").Fields.OfType<ImageFileField>().Single(), "m_image");
+			return image.GetPixel(image.Width / 2, image.Height / 2).ToArgb();
+		});
+	}
+
 	[Fact]
 	public void PicturesAreAddedMovedViewedAndDeletedAndTheFirstBecomesTheThumbnail()
 	{
 		string home = new Seed().Category("Wine").Thing("Merlot", "Wine", Verdict.Likes, false, "").Save();
-		string wide = Picture("wide.png", 800, 600, ImageFormat.Png, true);
-		string tall = Picture("tall.jpg", 600, 900, ImageFormat.Jpeg, true);
+		string wide = Picture("wide.png", 800, 600, ImageFormat.Png, true, Color.Teal);
+		string tall = Picture("tall.jpg", 600, 900, ImageFormat.Jpeg, true, Color.Teal);
+		string other = Picture("other.png", 800, 600, ImageFormat.Png, true, Color.Orange);
 		string text = Path.Combine(App.NewFolder(), "notes.png");
 		File.WriteAllText(text, "not a picture");
 
 		App.Run(home, app =>
 		{
-			string wideFile = app.Arguments[0], tallFile = app.Arguments[1], textFile = app.Arguments[2];
+			string wideFile = app.Arguments[0], tallFile = app.Arguments[1], textFile = app.Arguments[2], otherFile = app.Arguments[3];
 			app.Tap(Flows.ThingList(app), Flows.Thing(app, "Merlot"));
 			app.Tap(App.Get<TemplatedButton>(app.Screen, "imagesButton"));
 			TemplatedList list = App.Get<TemplatedList>(app.Top<ThingImagesScreen>(), "imagesList");
@@ -98,7 +112,7 @@ public class PictureTests
 			Thing merlot = app.Ui(() => Program.Database.Things[0]);
 			Assert.Equal(new[] { pictures[0].ImageFile }, app.Ui(() => merlot.Images.ToArray()));
 			Assert.Equal(Thing.SmallImageSize.Width, app.Ui(() => merlot.SmallImage.Size.Width));
-			Assert.Contains(app.Ui(() => Flows.Thing(app, "Merlot").Fields.Cast<Field>().ToArray()), f => f is ImageFileField);
+			Assert.Equal(Color.Teal.ToArgb(), Thumbnail(app));
 
 			// Cancel keeps the pictures as they were.
 			app.Tap(Flows.ThingList(app), Flows.Thing(app, "Merlot"));
@@ -108,14 +122,24 @@ public class PictureTests
 			app.Menu("More", "Cancel");
 			app.Menu("Done");
 			Assert.Single(app.Ui(() => merlot.Images.ToArray()));
+
+			// A new first picture of the same shape becomes the thumbnail.
+			app.Tap(Flows.ThingList(app), Flows.Thing(app, "Merlot"));
+			app.Tap(App.Get<TemplatedButton>(app.Screen, "imagesButton"));
+			list = App.Get<TemplatedList>(app.Top<ThingImagesScreen>(), "imagesList");
+			Add(app, list, otherFile);
+			app.Drag(list, Pictures(app, list)[1], -600, 0);
+			app.Menu("Done");
+			app.Menu("Done");
+			Assert.Equal(Color.Orange.ToArgb(), Thumbnail(app));
 			app.Menu("More", "Exit");
 			app.WaitForExit();
-		}, wide, tall, text);
+		}, wide, tall, text, other);
 
 		App.Run(home, app =>
 		{
 			Thing merlot = app.Ui(() => Program.Database.Things[0]);
-			Assert.Equal(new Size(640, 480), app.Ui(() => merlot.Images.Single().LoadImage().Size));
+			Assert.Equal(new Size(640, 480), app.Ui(() => merlot.Images[0].LoadImage().Size));
 			Assert.NotNull(app.Ui(() => merlot.SmallImage.LoadImage()));
 		});
 	}
@@ -124,9 +148,9 @@ public class PictureTests
 	public void APictureMadeInTheLastSecondsIsDeletedOnceImportedWhileTheOptionIsOn()
 	{
 		string home = new Seed().Category("Wine").Thing("Merlot", "Wine", Verdict.Likes, false, "").Save();
-		string fresh = Picture("fresh.png", 40, 30, ImageFormat.Png, false);
-		string old = Picture("old.png", 40, 30, ImageFormat.Png, true);
-		string kept = Picture("kept.png", 40, 30, ImageFormat.Png, false);
+		string fresh = Picture("fresh.png", 40, 30, ImageFormat.Png, false, Color.Teal);
+		string old = Picture("old.png", 40, 30, ImageFormat.Png, true, Color.Teal);
+		string kept = Picture("kept.png", 40, 30, ImageFormat.Png, false, Color.Teal);
 
 		App.Run(home, app =>
 		{

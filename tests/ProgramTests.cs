@@ -71,6 +71,8 @@ public class ProgramTests
 		Database database = new Database();
 		Assert.True(database.Load(file));
 		Category wine = database.Categories.Single();
+		Assert.True(database.Load(file));
+		Assert.Equal("Wine", database.Categories.Single().Name);
 
 		// A later file without categories or things keeps them; a template missing attributes is
 		// left out, while the good one loads.
@@ -80,9 +82,11 @@ public class ProgramTests
 			+ "</ExtraFieldTemplateList></Category></CategoryList></RateThings>");
 		Assert.True(database.Load(file));
 		Assert.Equal("Year", database.Categories.Single().ExtraFieldTemplates.Single().Label);
-		File.WriteAllText(file, "<RateThings />");
+		File.WriteAllText(file, "<RateThings><CollectionList><Collection Guid=\"" + Guid.NewGuid() + "\" Title=\"Cellar\"><CollectionEntryList>"
+			+ "<CollectionEntry Guid=\"" + Guid.NewGuid() + "\" Name=\"Top shelf\" /></CollectionEntryList></Collection></CollectionList></RateThings>");
 		Assert.True(database.Load(file));
 		Assert.Equal("Books", database.Categories.Single().Name);
+		Assert.Equal("Top shelf", database.Collections.Single().Entries.Single().Name);
 		Assert.False(database.Load(file + ".missing"));
 	}
 
@@ -96,8 +100,10 @@ public class ProgramTests
 		database.Categories.Add(wine);
 		database.Things.Add(new Thing(wine, "Merlot", "soft", Verdict.Likes, true, new ExtraField(color, "ruby")));
 
-		string file = Path.Combine(App.NewFolder(), "sub", "Database.xml");
-		database.Save(file);
+		string folder = App.NewFolder();
+		Assert.False(database.Save(folder));
+		string file = Path.Combine(folder, "sub", "Database.xml");
+		Assert.True(database.Save(file));
 		XmlDocument doc = new XmlDocument();
 		doc.Load(file);
 		XmlNode thing = doc.SelectSingleNode("RateThings/ThingList/Thing");

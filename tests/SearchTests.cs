@@ -62,6 +62,14 @@ public class SearchTests
 				app.Tap(verdict);
 				Assert.Equal(titles, app.Texts(list));
 			}
+
+			// A thing edited out of the filter resets it, the button too.
+			app.Tap(verdict);
+			app.Tap(list, Flows.Thing(app, "b Merlot"));
+			app.Tap(App.Get<TemplatedButton>(app.Screen, "verdictButton"));
+			app.Tap(App.Get<TemplatedButton>(app.Screen, "verdictButton"));
+			app.Menu("Done");
+			Assert.Equal(5, app.Items(list).Length);
 			Assert.Same(ImageCache.NoVerdictImages[0], app.Ui(() => ((ImageField)verdict.View.Fields[0]).Image));
 		});
 	}

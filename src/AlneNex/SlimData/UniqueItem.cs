@@ -16,9 +16,9 @@ namespace AlneNex.SlimData
 		/// </summary>
 		private static void AddItem(UniqueItem item)
 		{
-			// Dictionary.Add throws ArgumentException for a Guid already registered, so two items
-			// can never share a Guid.
-			mg_globalList.Add(item.Guid, item);
+			// An item loaded again under a Guid already registered takes its place, so a second load
+			// of the same file finds the new items.
+			mg_globalList[item.Guid] = item;
 		}
 
 		/// <summary>
@@ -49,8 +49,8 @@ namespace AlneNex.SlimData
 		/// <returns>The <see cref="UniqueItem"/> that was constructed from the given <see cref="XmlNode"/>, or null if the load failed.</returns>
 		public static T LoadItem<T>(XmlNode node) where T : UniqueItem, new()
 		{
-			// Any failure yields null: a missing or malformed Guid attribute, a Guid already
-			// registered, or an exception from Load.
+			// Any failure yields null: a missing or malformed Guid attribute, or an exception from
+			// Load.
 			try
 			{
 				T item = null;
@@ -134,7 +134,7 @@ namespace AlneNex.SlimData
 		/// </summary>
 		public UniqueItem(Guid guid)
 		{
-			// This bypasses mg_nextGuid; a Guid already registered still throws in AddItem.
+			// This bypasses mg_nextGuid; a Guid already registered is taken over in AddItem.
 			m_guid = guid;
 			AddItem(this);
 		}
