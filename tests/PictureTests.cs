@@ -139,7 +139,7 @@ public class PictureTests
 		App.Run(home, app =>
 		{
 			Thing merlot = app.Ui(() => Program.Database.Things[0]);
-			Assert.Equal(new Size(640, 480), app.Ui(() => merlot.Images[0].LoadImage().Size));
+			Assert.Equal(new[] { new Size(640, 480), new Size(640, 480) }, app.Ui(() => merlot.Images.Select(i => i.LoadImage().Size).ToArray()));
 			Assert.NotNull(app.Ui(() => merlot.SmallImage.LoadImage()));
 		});
 	}
