@@ -108,11 +108,11 @@ namespace AlneNex.RateThings
 				if (value != m_minimumSearchLength)
 				{
 					m_minimumSearchLength = value;
-					OnMinimumSearchLenghtChanged();
+					OnMinimumSearchLengthChanged();
 				}
 			}
 		}
-		protected virtual void OnMinimumSearchLenghtChanged()
+		protected virtual void OnMinimumSearchLengthChanged()
 		{
 			OnPropertyChanged(MinimumSearchLengthProperty);
 		}
@@ -142,38 +142,38 @@ namespace AlneNex.RateThings
 
 				doc.Load(filename);
 
-				XmlNode ndx = doc.SelectSingleNode("RateThings/Settings");
-				if (ndx != null)
+				XmlNode settingsNode = doc.SelectSingleNode("RateThings/Settings");
+				if (settingsNode != null)
 				{
 					// get the active category
-					XmlNode tmp = ndx.SelectSingleNode(ActiveCategoryProperty);
-					if (tmp != null)
+					XmlNode node = settingsNode.SelectSingleNode(ActiveCategoryProperty);
+					if (node != null)
 					{
 						// Going through the setters means loaded values raise PropertyChanged like
 						// user changes.
-						ActiveCategory = UniqueItem.FindItem<Category>(XmlConvert.ToGuid(tmp.InnerText));
+						ActiveCategory = UniqueItem.FindItem<Category>(XmlConvert.ToGuid(node.InnerText));
 					}
 
 					// delete camera pictures
-					tmp = ndx.SelectSingleNode(DeleteCameraPicturesProperty);
-					if (tmp != null)
+					node = settingsNode.SelectSingleNode(DeleteCameraPicturesProperty);
+					if (node != null)
 					{
-						DeleteCameraPictures = XmlConvert.ToBoolean(tmp.InnerText);
+						DeleteCameraPictures = XmlConvert.ToBoolean(node.InnerText);
 					}
 
 					// minimum search length
-					tmp = ndx.SelectSingleNode(MinimumSearchLengthProperty);
-					if (tmp != null)
+					node = settingsNode.SelectSingleNode(MinimumSearchLengthProperty);
+					if (node != null)
 					{
-						MinimumSearchLength = XmlConvert.ToInt32(tmp.InnerText);
+						MinimumSearchLength = XmlConvert.ToInt32(node.InnerText);
 					}
 
 					// get the sort fields
-					tmp = ndx.SelectSingleNode(SortFieldsProperty);
-					if (tmp != null)
+					node = settingsNode.SelectSingleNode(SortFieldsProperty);
+					if (node != null)
 					{
 						// Fills the existing instance, since SortFields has no setter.
-						m_sortFields.Load(tmp);
+						m_sortFields.Load(node);
 					}
 				}
 				return true;
