@@ -282,10 +282,9 @@ namespace AlneNex.RateThings
 			ExtraFieldTemplateView extraFieldView = args.Item as ExtraFieldTemplateView;
 			if (extraFieldView != null)
 			{
-				Point slidingOffset = args.SlidingOffset;
 				// A slide to the left deletes after confirmation. Any other offset, including
 				// zero, opens the editor.
-				if (slidingOffset.X < 0)
+				if (args.SlidingOffset.X < 0)
 				{
 					DeleteExtraField(extraFieldView);
 				}

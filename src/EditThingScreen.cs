@@ -327,9 +327,8 @@ namespace AlneNex.RateThings
       }
       private void extraFieldList_ItemSlide(object sender, ItemSlideEventArgs args)
       {
-         Point translation = args.SlidingOffset;
          // Only a slide to the left clears the field.
-         if (translation.X < 0)
+         if (args.SlidingOffset.X < 0)
          {
             ClearField(args.Item);
          }

@@ -31,7 +31,7 @@ namespace AlneNex.RateThings
             InitializeComponent();
 
             categoriesButton.View.Fields.Add( new TextControlField() );
-            verdictButton.View.Fields.Add( new ImageField( (Image)ImageCache.GetClosestImage( ImageCache.NoVerdictImages, verdictButton ) ) { Alignment = ContentAlignmentEx.BottomCenter } );
+            verdictButton.View.Fields.Add( new ImageField( ImageCache.GetClosestImage( ImageCache.NoVerdictImages, verdictButton ) ) { Alignment = ContentAlignmentEx.BottomCenter } );
             UpdateInfo( null );
             UpdateVerdict();
         }
@@ -283,15 +283,15 @@ namespace AlneNex.RateThings
             switch ( m_verdict )
             {
                 case Verdict.Unknown:
-                    imageField.Image = (Image)ImageCache.GetClosestImage( ImageCache.NoVerdictImages, Program.Settings.BaseHeight );
+                    imageField.Image = ImageCache.GetClosestImage( ImageCache.NoVerdictImages, Program.Settings.BaseHeight );
                     break;
 
                 case Verdict.Likes:
-                    imageField.Image = (Image)ImageCache.GetClosestImage( m_special ? ImageCache.FavoriteImages : ImageCache.LikesImages, Program.Settings.BaseHeight );
+                    imageField.Image = ImageCache.GetClosestImage( m_special ? ImageCache.FavoriteImages : ImageCache.LikesImages, Program.Settings.BaseHeight );
                     break;
 
                 case Verdict.Dislikes:
-                    imageField.Image = (Image)ImageCache.GetClosestImage( m_special ? ImageCache.LemonImages : ImageCache.DislikesImages, Program.Settings.BaseHeight );
+                    imageField.Image = ImageCache.GetClosestImage( m_special ? ImageCache.LemonImages : ImageCache.DislikesImages, Program.Settings.BaseHeight );
                     break;
             }
             verdictButton.Invalidate();
@@ -358,9 +358,8 @@ namespace AlneNex.RateThings
             ThingItemView thingView = args.Item as ThingItemView;
             if ( thingView != null )
             {
-                Point slidingOffset = args.SlidingOffset;
                 // Sliding left asks to delete; any other direction opens the thing for editing.
-                if ( slidingOffset.X < 0 )
+                if ( args.SlidingOffset.X < 0 )
                 {
                     DeleteThing( thingView.Thing );
                 }

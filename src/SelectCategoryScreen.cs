@@ -265,12 +265,9 @@ namespace AlneNex.RateThings
 
             if (itemView != null)
             {
-                // Check sliding offset
-                Point offset = args.SlidingOffset;
-
                 // A negative X offset means a slide to the left, which deletes; any other offset,
                 // including zero, opens the editor.
-                if (offset.X < 0)
+                if (args.SlidingOffset.X < 0)
                 {
                     this.DeleteCategory(itemView.Category);
                 }

@@ -341,10 +341,7 @@ namespace AlneNex.RateThings
 
             if (itemView != null && itemView.ImageFile != null)
             {
-                // Check sliding offset
-                Point offset = args.SlidingOffset;
-
-                int direction = Math.Sign(offset.X);
+                int direction = Math.Sign(args.SlidingOffset.X);
                 int index = this.imagesList.Items.IndexOf(itemView);
 
                 // An image can only move within the image entries; the bound stops at Count - 1 so
