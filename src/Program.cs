@@ -25,7 +25,7 @@ namespace AlneNex.RateThings
          Rectangle screenBounds = Screen.PrimaryScreen.Bounds;
          // Padding scales with the shorter screen side, for example 480 divided by 48 gives 10
          // pixels.
-         int padding = Math.Min(screenBounds.Width, Screen.PrimaryScreen.Bounds.Height) / 48;
+         int padding = Math.Min(screenBounds.Width, screenBounds.Height) / 48;
 
          FieldItemView.DefaultVerticalPadding = padding;
          FieldItemView.DefaultHorizontalPadding = padding;
@@ -61,7 +61,7 @@ namespace AlneNex.RateThings
          mainForm.Text = "RateThings";
          mainForm.BackColor = Color.FromArgb(0, 0x11, 0x22);
          mainForm.ForeColor = Color.White;
-          mainForm.MinimizeBox = true;
+         mainForm.MinimizeBox = true;
 
          mainForm.HidingScreen += new ScreenChangeEventHandler(MainForm_HidingScreen);
          mainForm.ShowingScreen += new ScreenChangeEventHandler(MainForm_ShowingScreen);

@@ -297,7 +297,7 @@ namespace AlneNex.RateThings
 				// Both sizes use the shorter screen side so the result does not depend on
 				// orientation. For example, 240x320 gives max 240 and a size of 48x64, a 3:4
 				// portrait shape.
-				int max = System.Math.Min(bounds.Width, Screen.PrimaryScreen.Bounds.Height);
+				int max = System.Math.Min(bounds.Width, bounds.Height);
 				return new Size(max / 5, max * 4 / 15);
 			}
 		}
