@@ -39,7 +39,7 @@ namespace AlneNex.RateThings
         public Version Version
         {
             // Written to the file as "1.1"; Load does not read this attribute back.
-            get { return new Version("1.1"); }
+            get { return new Version(VersionInfo.StaticVersion); }
         }
 
         public bool Load(string filename)

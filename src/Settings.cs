@@ -124,7 +124,7 @@ namespace AlneNex.RateThings
 
 		public string Version
 		{
-			get { return "1.1"; }
+			get { return VersionInfo.StaticVersion; }
 		}
 		#endregion
 
