@@ -29,7 +29,7 @@ namespace AlneNex.RateThings
 			// Exactly one of these casts can succeed; the order of the checks below decides which
 			// branch handles a view that fails both.
 			DescriptionView descriptionView = view as DescriptionView;
-			ExtraFieldView extraField = view as ExtraFieldView;
+			ExtraFieldView extraFieldView = view as ExtraFieldView;
 
 			if (descriptionView != null)
 			{
@@ -40,12 +40,12 @@ namespace AlneNex.RateThings
 				fieldValueTextBox.Multiline = true;
 				fieldValueTextBox.Text = descriptionView.Description;
 			}
-			else if (extraField != null)
+			else if (extraFieldView != null)
 			{
-				fieldNameLabel.Text = extraField.ExtraField.Name;
+				fieldNameLabel.Text = extraFieldView.ExtraField.Name;
 				// A field with no template has no hints, so suggestions are turned off instead of
 				// being fed a null list.
-				if (extraField.ExtraFieldTemplate == null)
+				if (extraFieldView.ExtraFieldTemplate == null)
 				{
 					fieldValueTextBox.AutoCompleteMode = AutoCompleteMode.None;
 				}
@@ -55,11 +55,11 @@ namespace AlneNex.RateThings
 					// Suggestions are offered for each comma-separated part, so a value can hold
 					// several hinted entries.
 					fieldValueTextBox.AutoCompleteSeparator = ',';
-					fieldValueTextBox.AutoCompleteSuggestions = extraField.ExtraFieldTemplate.Hints;
+					fieldValueTextBox.AutoCompleteSuggestions = extraFieldView.ExtraFieldTemplate.Hints;
 				}
 				// Extra field values are edited on a single line, unlike the description.
 				fieldValueTextBox.Multiline = false;
-				fieldValueTextBox.Text = extraField.Value;
+				fieldValueTextBox.Text = extraFieldView.Value;
 			}
 			else
 			{
@@ -112,7 +112,7 @@ namespace AlneNex.RateThings
 		}
 
 		/// <summary>
-		/// Controlr that should have the initial focus when this window is activated.
+		/// Control that should have the initial focus when this window is activated.
 		/// </summary>
 		public Control DefaultFocus
 		{

@@ -21,7 +21,7 @@ namespace AlneNex.RateThings
 		/// With the default empty size, any positive request exceeds it, so nothing is cached until
 		/// this is raised.
 		/// </summary>
-		public static Size MaxCachedSize = Size.Empty; // Don't cache if maxSize is greated than this size.
+		public static Size MaxCachedSize = Size.Empty; // Don't cache if maxSize is greater than this size.
 
 		/// <summary>
 		/// Creates a new ImageFile.

@@ -58,7 +58,7 @@ namespace AlneNex.RateThings
 		}
 
 		/// <summary>
-		/// Controlr that should have the initial focus when this window is activated.
+		/// Control that should have the initial focus when this window is activated.
 		/// </summary>
 		public Control DefaultFocus
 		{
