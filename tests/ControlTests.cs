@@ -8,7 +8,7 @@ using AlneNex.Windows.Forms.Mobile;
 using Xunit;
 
 /// <summary>
-/// The rules of the UI library that every job rests on: the screen stack, the list's input and
+/// The rules of the UI library that the screens rest on: the screen stack, the list's input and
 /// layout, the button's keys and the text box's suggestions.
 /// </summary>
 public class ControlTests

@@ -5,7 +5,7 @@ using AlneNex.Windows.Forms.Mobile;
 using Xunit;
 
 /// <summary>
-/// Jobs 6, 7, 9, 10, 13 and 14: categories and things edited, options and the About screen.
+/// Categories and things edited, options and the About screen.
 /// </summary>
 public class EditTests
 {

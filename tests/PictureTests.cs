@@ -9,7 +9,7 @@ using AlneNex.Windows.Forms.Mobile;
 using Xunit;
 
 /// <summary>
-/// Job 12: the pictures of a thing, and the rule that deletes a picture just taken.
+/// The pictures of a thing, and the rule that deletes a picture just taken.
 /// </summary>
 public class PictureTests
 {

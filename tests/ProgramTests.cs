@@ -9,7 +9,7 @@ using AlneNex.Windows.Forms.Mobile;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 15: the start, and the saves on exit; the load and save rules they rest on.
+/// The start, and the saves on exit; the load and save rules they rest on.
 /// </summary>
 public class ProgramTests
 {

@@ -5,8 +5,8 @@ using AlneNex.Windows.Forms.Mobile;
 using Xunit;
 
 /// <summary>
-/// Jobs 2, 3, 4, 5, 8 and 11: browse, search, filter, sort, choose and delete; and the filter and
-/// sort rules of the search screen.
+/// Browse, search, filter, sort, choose and delete; and the filter and sort rules of the search
+/// screen.
 /// </summary>
 public class SearchTests
 {
